@@ -25,7 +25,8 @@ public class ProgramTests
 
     [Theory]
     [InlineData("5.1", "DRVSTORE")]
-    [InlineData("6.1", @"DriverStore\FileRepository")]
+    [InlineData("6.2", @"DriverStore\FileRepository")]
+    [InlineData("10.0", @"DriverStore\FileRepository")]
     public void RemoverUninstallsOnlyPerformaxDrivers(string winver, string store)
     {
         string work = Directory.CreateTempSubdirectory().FullName;

@@ -16,12 +16,14 @@ namespace RemoveAllMELREMEXDrivers
                     driversFolder = Path.Combine(driversFolder, @"DRVSTORE");
                     break;
                 case 6: // New WDM model (Vista and up)
+                case 10: // Windows 10 and 11
                     switch (Environment.OSVersion.Version.Minor)
                     {
-                        case 0: // Windows Vista
+                        case 0: // Windows Vista, 10 and 11
                             driversFolder = Path.Combine(driversFolder, @"DriverStore\FileRepository");
                             break;
                         case 1: // Windows 7
+                        default: // Windows 8 and 8.1
                             driversFolder = Path.Combine(driversFolder, @"DriverStore\FileRepository");
                             break;
                     }
