@@ -46,8 +46,7 @@ namespace RemoveAllMELREMEXDrivers
                     {
                         startInfo.Arguments = "/u \"" + file + "\" /q";
                         Console.WriteLine(startInfo.FileName + " " + startInfo.Arguments);
-                        Process p = Process.Start(startInfo);
-                        p.WaitForExit();
+                        Process.Start(startInfo).WaitForExit();
                     }
                 }
             }
